@@ -61,7 +61,12 @@ public class SkeletonPlacer : MonoBehaviour
 
     private void Remove(InputAction.CallbackContext remove)
     {
-
+        // Only a skeleton this placer placed, a child of its transform, is removed; no soul comes back.
+        Collider2D hit = Physics2D.OverlapPoint(worldPosition);
+        if (hit != null && hit.transform.parent == transform)
+        {
+            Destroy(hit.gameObject);
+        }
     }
 
     /// <summary>

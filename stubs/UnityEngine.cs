@@ -258,6 +258,11 @@ public class Collision2D
 {
 }
 
+public static class Physics2D
+{
+    public static Collider2D OverlapPoint(Vector2 point) => Engine.All<Collider2D>().Find(c => c.OverlapPoint(point, 0));
+}
+
 public static class Application
 {
     public static event Action quitting;

@@ -90,6 +90,20 @@ public class GameTests
     }
 
     [Fact]
+    public void RightPressRemovesOnlyThePlacedSkeletonUnderTheCursor()
+    {
+        Player(2);
+        Click("left", 3, 4);
+        Click("left", -3, 4);
+        Click("right", 0, -4);
+        Click("right", 0, 0);
+        Assert.Equal(2, Live("Skeleton(Clone)").Length);
+        Click("right", 3, 4);
+        Assert.Equal((-3, 4), At(Assert.Single(Live("Skeleton(Clone)"))));
+        Assert.Single(Live("Player"));
+    }
+
+    [Fact]
     public void UpSkeletonFiresUpEveryPointSixSecondsAndItsShotExpires()
     {
         SceneManager.LoadScene("Test");
