@@ -1,32 +1,25 @@
 using UnityEngine.InputSystem;
 
 /// <summary>
-/// The wrapper the Input System generates from the game's actions: map Placing, with PlaceSkeleton on
-/// the left mouse button and RemoveSkeleton on the right.
+/// The wrapper generated from the game's input actions. Placing is its only map, so the map is the
+/// wrapper itself.
 /// </summary>
 public class PlayerInput
 {
-    public readonly PlacingActions Placing = new PlacingActions();
+    public readonly InputAction PlaceSkeleton = new InputAction("PlaceSkeleton", "<Mouse>/leftButton");
+    public readonly InputAction RemoveSkeleton = new InputAction("RemoveSkeleton", "<Mouse>/rightButton");
 
-    public void Enable() => Placing.Enable();
+    public PlayerInput Placing => this;
 
-    public void Disable() => Placing.Disable();
-
-    public class PlacingActions
+    public void Enable()
     {
-        public readonly InputAction PlaceSkeleton = new InputAction("PlaceSkeleton", "<Mouse>/leftButton");
-        public readonly InputAction RemoveSkeleton = new InputAction("RemoveSkeleton", "<Mouse>/rightButton");
+        PlaceSkeleton.Enable();
+        RemoveSkeleton.Enable();
+    }
 
-        public void Enable()
-        {
-            PlaceSkeleton.Enable();
-            RemoveSkeleton.Enable();
-        }
-
-        public void Disable()
-        {
-            PlaceSkeleton.Disable();
-            RemoveSkeleton.Disable();
-        }
+    public void Disable()
+    {
+        PlaceSkeleton.Disable();
+        RemoveSkeleton.Disable();
     }
 }

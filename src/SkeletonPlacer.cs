@@ -61,7 +61,6 @@ public class SkeletonPlacer : MonoBehaviour
 
     private void Remove(InputAction.CallbackContext remove)
     {
-        // Only a skeleton this placer placed, a child of its transform, is removed; no soul comes back.
         Collider2D hit = Physics2D.OverlapPoint(worldPosition);
         if (hit != null && hit.transform.parent == transform)
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input System, not the package: Press (host-only) performs the enabled actions bound to that control.
+// Stand-in for Unity's Input System, not the package.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,7 @@ public class InputAction
 
     public void Disable() => enabled = false;
 
+    // Host-only: presses that control.
     public static void Press(string path)
     {
         foreach (var action in all.Where(a => a.enabled && a.path == path).ToList())

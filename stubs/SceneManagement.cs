@@ -1,6 +1,5 @@
-// Stand-in for Unity's scene manager, not Unity: on sceneLoaded the host builds that scene.
+// Stand-in for Unity's scene manager, not Unity.
 using System;
-using System.Linq;
 
 namespace UnityEngine.SceneManagement;
 
@@ -18,7 +17,7 @@ public static class SceneManager
 
     public static void LoadScene(string sceneName)
     {
-        Engine.live.ToList().ForEach(Engine.Unload);
+        Array.ForEach(Engine.live.ToArray(), Engine.Unload);
         active = new Scene { name = sceneName };
         sceneLoaded?.Invoke(active);
     }

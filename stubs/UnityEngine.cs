@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not Unity: what the scripts call, and Engine.Step, a frame, for the host.
+// Stand-in for the Unity engine, not Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ public static class Engine
 {
     public static readonly List<GameObject> live = new();
     static readonly List<(MonoBehaviour, IEnumerator, float)> coroutines = new();
-    static readonly HashSet<(Collider2D, Collider2D)> touching = new();
+    static HashSet<(Collider2D, Collider2D)> touching = new();
 
     public static void Step(float deltaTime)
     {
@@ -31,21 +31,18 @@ public static class Engine
                 Run(c.Item1, c.Item2);
             }
         }
+        // Contacts that begin now, where a side has a Rigidbody2D.
+        var was = touching;
+        touching = new();
         var colliders = All<Collider2D>();
-        for (int i = 0; i < colliders.Count; i++)
+        foreach (var a in colliders)
         {
-            foreach (var b in colliders.Skip(i + 1))
+            foreach (var b in colliders)
             {
-                var a = colliders[i];
-                if (a.gameObject.GetComponent<Rigidbody2D>() == null && b.gameObject.GetComponent<Rigidbody2D>() == null || !a.OverlapPoint(b.transform.position, b.radius))
+                bool trigger = a.isTrigger || b.isTrigger, body = (a.gameObject.GetComponent<Rigidbody2D>() ?? b.gameObject.GetComponent<Rigidbody2D>()) != null;
+                if (a != b && body && a.OverlapPoint(b.transform.position, b.radius) && touching.Add((a, b)) && !was.Contains((a, b)))
                 {
-                    touching.Remove((a, b));
-                }
-                else if (touching.Add((a, b)))
-                {
-                    bool trigger = a.isTrigger || b.isTrigger;
                     a.gameObject.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D());
-                    b.gameObject.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? a : new Collision2D());
                 }
             }
         }
@@ -76,7 +73,7 @@ public class Object
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
     {
-        var copy = new GameObject(original.name + "(Clone)", true) { tag = original.tag };
+        var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
         (copy.transform.position, copy.transform.rotation, copy.transform.parent) = (position, rotation, parent);
         foreach (var c in original.components)
         {
@@ -84,7 +81,6 @@ public class Object
             clone.gameObject = copy;
             copy.components.Add(clone);
         }
-        Engine.live.Add(copy);
         copy.components.ForEach(c => c.Wake());
         return copy;
     }
@@ -99,7 +95,6 @@ public class GameObject : Object
     public string tag;
     public readonly Transform transform;
 
-    // A prefab is not live in the scene.
     public GameObject(string name, bool prefab = false)
     {
         this.name = name;
@@ -145,7 +140,7 @@ public class Component : Object
 
     internal void Call(string method, object value = null)
     {
-        MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
     }
 }
@@ -163,10 +158,10 @@ public class Transform : Component
     public Quaternion rotation = Quaternion.identity;
     public Transform parent;
 
-    // The facing; setting it turns about Z to face that way.
+    // The facing in 2D.
     public Vector3 right
     {
-        get => new Vector3(MathF.Cos(2 * MathF.Atan2(rotation.z, rotation.w)), MathF.Sin(2 * MathF.Atan2(rotation.z, rotation.w)));
+        get => new Vector3(rotation.w * rotation.w - rotation.z * rotation.z, 2 * rotation.z * rotation.w);
         set => rotation = Quaternion.Euler(new Vector3(0, 0, MathF.Atan2(value.y, value.x) * 180 / MathF.PI));
     }
 }
@@ -226,7 +221,7 @@ public class Camera : Component
 
     public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-    // One screen pixel is one world unit, the screen's origin at the camera.
+    // A screen pixel is a world unit, from the camera.
     public Vector3 ScreenToWorldPoint(Vector3 position) => transform.position + position;
 }
 
